@@ -16,7 +16,7 @@ namespace CsharpCplex
         private static extern IntPtr LoadLibrary(string filename);
 
         //unmanaged code, il percorso passato può essere cambiato in .dll o .dll.dll a seconda delle necessità
-        [DllImport("..\\..\\x64\\Debug\\CplexManager.dll")]
+        [DllImport("CplexManager")]
         private static extern int CallCplex(int rowCount, // numero di vincoli
                                             int colCount, // numero di archi
                                             int nzCount, // numero di elementi non nulli nella matrice
