@@ -170,7 +170,7 @@ int CPXgetx(CPXCENVptr env, CPXCLPptr lp, double *x, int begin, int end)
 int CPXgetpi(CPXCENVptr env, CPXCLPptr lp, double *pi, int begin, int end)
 {
     int i;
-    if (lp->mip || !ottimo(env, lp))
+    if (!ottimo(env, lp))
         return CPXERR_NO_SOLN;
     for (i = begin; i <= end; i++)
         pi[i - begin] = glp_get_row_dual(lp->P, i + 1);
