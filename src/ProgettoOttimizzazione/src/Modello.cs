@@ -142,7 +142,7 @@ namespace CsharpCplex
             colNames = new string[colCount];
 
             // Defs of variables X  : costi, minimo, massimo, tipologia, nome var decisionale
-            int df = baseX = 0;
+            baseX = 0;
             for (i = 0; i < n; i++)
             {
                 for (j = 0; j < n; j++)
@@ -152,7 +152,6 @@ namespace CsharpCplex
                     upperBounds[n * i + j] = 1;
                     colType = colType + "B";
                     colNames[n * i + j] = "x" + i + "-" + j;
-                    df++;
                 }
             }
         }
